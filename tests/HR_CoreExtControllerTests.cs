@@ -25,8 +25,9 @@ namespace RenviLio.ZentaRa.Extended.Tests
         static HR_CoreExtControllerTests()
         {
             Exec("DELETE FROM hr_md_violation_subcategory; DELETE FROM hr_md_orm_object; DELETE FROM hr_md_orm_o_o");
-            foreach (var row in new[] { "100 A A1", "100 B B1", "200 A A2" })
-                Exec("INSERT INTO hr_md_violation_subcategory VALUES (@p0, @p1, @p2, @p3)", row.Split(' ').Concat(new[] { "d" + row.Substring(6) }).ToArray());
+            Subcategory("100", "A", "A1");
+            Subcategory("100", "B", "B1");
+            Subcategory("200", "A", "A2");
             foreach (var c in new[] { "P", "J", "O" })
             {
                 // Valid today at either inclusive bound (1, 2), expired (3), future (4), another landscape (5).
@@ -97,6 +98,11 @@ namespace RenviLio.ZentaRa.Extended.Tests
         {
             var json = result is ContentResult ? ((ContentResult)result).Content : JsonConvert.SerializeObject(((JsonResult)result).Data);
             return string.Join(",", JArray.Parse(json).Select(row => row["code"] + "=" + row["desc"]).OrderBy(row => row));
+        }
+
+        static void Subcategory(string landscape, string category, string code)
+        {
+            Exec("INSERT INTO hr_md_violation_subcategory VALUES (@p0, @p1, @p2, @p3)", landscape, category, code, "d" + code);
         }
 
         static void Object(string landscape, string code, string start, string end)
