@@ -65,9 +65,9 @@ namespace RenviLio.ZentaRa.Extended.Tests
         }
 
         [Fact]
-        public void GetPositionActive_ReturnsPositionsValidTodayOfAnyLandscape()
+        public void GetPositionActive_ReturnsPositionsValidTodayOfLandscape100()
         {
-            Assert.Equal("P1=dP1,P2=dP2,P5=dP5", Rows(new HR_CoreExtController().GetPositionActive()));
+            Assert.Equal("P1=dP1,P2=dP2", Rows(new HR_CoreExtController().GetPositionActive()));
         }
 
         [Fact]
