@@ -84,7 +84,6 @@ namespace RenviLio.ZentaRa.Extended.Core.BusinessComponent
                     paramSQLType = new DBParameter[0];
 
                     string whereClause = string.Empty;
-                    string tableName = string.Empty;
                     // The date is written into the SQL text itself, which is why both parameter
                     // arrays stay empty. Like the LINQ methods, it reads landscape 100 only.
                     string sql = string.Format(" SELECT [object] AS code, [description] AS [desc] FROM dbo.hr_md_orm_object WHERE landscape = '100' AND class = 'P' AND start_date <= '{0}' AND end_date >= '{1}'", now8, now8);
