@@ -28,26 +28,26 @@ namespace RenviLio.ZentaRa.Extended.Core.BusinessComponent
         public ArrayList GetSubViolCatFilter(string code_viol_category)
         {
             var result = new ArrayList();
-            var o = new ZentaRaEntities();
+            var entitys = new ZentaRaEntities();
             try
             {
                 // Both queries are deferred, and only the one enumerated in the branch below ever
                 // runs against the database.
-                var a = (from x in o.hr_md_violation_subcategory where x.landscape == "100" select new { code = x.code_viol_subcategory, desc = x.description_violet_category });
-                var b = (from x in o.hr_md_violation_subcategory where x.landscape == "100" && x.code_viol_category == code_viol_category select new { code = x.code_viol_subcategory, desc = x.description_violet_category });
+                var all = (from x in entitys.hr_md_violation_subcategory where x.landscape == "100" select new { code = x.code_viol_subcategory, desc = x.description_violet_category });
+                var byCategory = (from x in entitys.hr_md_violation_subcategory where x.landscape == "100" && x.code_viol_category == code_viol_category select new { code = x.code_viol_subcategory, desc = x.description_violet_category });
 
                 // The rows are copied into the list here because the context is disposed in the
                 // finally block, and a query enumerated after that would fail.
                 if (code_viol_category == "")
                 {
-                    foreach (var j in a)
+                    foreach (var j in all)
                     {
                         result.Add(j);
                     }
                 }
                 else
                 {
-                    foreach (var j in b)
+                    foreach (var j in byCategory)
                     {
                         result.Add(j);
                     }
@@ -60,8 +60,8 @@ namespace RenviLio.ZentaRa.Extended.Core.BusinessComponent
             {
                 // The finally block runs after the list is filled, so disposal never cuts off the
                 // enumeration above.
-                if (o != null)
-                    o.Dispose();
+                if (entitys != null)
+                    entitys.Dispose();
             }
         }
 
